@@ -546,6 +546,12 @@ namespace Appointment {
 			_calendars.Update();
 		}
 
+		private void attachEvents() {
+			_adxCommandBarButton1.Click += _adxCommandBarButton1_Click;
+			_adxRibbonButton.OnClick += _adxRibbonButton_OnClick;
+			((Outlook.ApplicationEvents_11_Event)OutlookApp).Reminder += Application_Reminder;
+		}
+
         private static List<ReminderKey> _reminderKeys = new List<ReminderKey>();
 
         private static bool _onItemAdd = false;

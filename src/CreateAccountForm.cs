@@ -91,8 +91,8 @@ namespace Appointment
                     else
                     {
                         Log.Write("Store username/password");
-                        Registry.SetString("username", _usernameTextbox.Text);
-                        Registry.SetString("password", _passwordTextbox.Text);
+                        Registry.SetString("Username", _usernameTextbox.Text);
+                        Registry.SetString("Password", _passwordTextbox.Text);
 
                         Server.GetData();
 

@@ -15,7 +15,7 @@ namespace Appointment
     public class Server
     {
         //URL da pagina onde estah o arquivo php no servidor
-        private const string ROOTURL = "https://textreminder.example/service/";
+        private static string ROOTURL => Registry.GetString("ServerUrl", "https://textreminder.example/service/");
 
         static PhoneNumber _number = new PhoneNumber();
         static CountryCodeData _defaultCountry;
