@@ -134,7 +134,7 @@ namespace SmsServiceStandIn
             if (page == "getdata.php")
                 return user == null ? "ERROR\nE:Wrong username or password" : Data(f["u"], user);
             if (user == null)
-                return page.EndsWith(".php") ? WrongAccount : null;
+                return WrongAccount;
             switch (page)
             {
                 case "setdata.php":
