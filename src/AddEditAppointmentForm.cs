@@ -103,7 +103,7 @@ namespace Appointment
 				Log.Write("Optional: " + _optional);
 			}
 
-			Log.Write("Data: " + _data.ToString());
+			Log.Write("Data: " + _data);
 			// This must come before SetText and SetValues, since both fill controls that it
 			// creates.
 			InitializeComponent();
@@ -148,6 +148,8 @@ namespace Appointment
 
 			e.Graphics.FillRectangle(brush,e.Bounds);
 			e.Graphics.DrawString(item.ToString(), font, textBrush, e.Bounds);
+			if (item._bold == true)
+				font.Dispose();
 			}
 		}
 

@@ -199,7 +199,7 @@ namespace Appointment {
             this._adxRibbonTab.Caption = "SMS Appointment";
             this._adxRibbonTab.Controls.Add(this._adxRibbonGroup);
             this._adxRibbonTab.Id = "adxRibbonTab_d66f6a05236e45999afb805ab9e2ba83";
-            this._adxRibbonTab.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookMailRead;
+            this._adxRibbonTab.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
             //
             //_adxRibbonGroup
             //
@@ -207,14 +207,14 @@ namespace Appointment {
             this._adxRibbonGroup.Controls.Add(this._adxRibbonButton);
             this._adxRibbonGroup.Id = "adxRibbonGroup_83c46237c3cc4b14b7db95a011caa11c";
             this._adxRibbonGroup.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this._adxRibbonGroup.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookMailRead;
+            this._adxRibbonGroup.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
             //
             //_adxRibbonButton
             //
             this._adxRibbonButton.Caption = "SMS Appointment";
             this._adxRibbonButton.Id = "adxRibbonButton_26ef5e92bf7f4d1dbcfd53cf1eadbdbe";
             this._adxRibbonButton.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this._adxRibbonButton.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookMailRead;
+            this._adxRibbonButton.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
             // 
             // adxBackstageViewSettings
             // 
@@ -745,8 +745,10 @@ namespace Appointment {
 			var cio = inspector.CurrentItem;
 			if (cio == null)
 				return;
-			if (!(cio is Outlook.AppointmentItem))
+			if (!(cio is Outlook.AppointmentItem)) {
+				Marshal.ReleaseComObject(cio);
 				return;
+			}
 			Log.Write("it is an appointment item");
 			try {
 				SECurrentAppointments.Item item = SECurrentAppointments.Get(inspector);
@@ -953,11 +955,14 @@ namespace Appointment {
 			adxBackstageDateFormat.Visible = Server.ShowSettings;
 			adxBackstageTimeFormat.Visible = Server.ShowSettings;
 
-			//Start timer
+			//Start timer, once: a later call keeps the running one
+			if (_settingsTimer != null)
+				return;
 			var t = new Timer();
 			t.Interval = 5000;
 			t.Tick += t_settingsTick;
 			t.Enabled = true;
+			_settingsTimer = t;
 
 		}
 
@@ -989,6 +994,7 @@ namespace Appointment {
 		}
 
 		private bool _saveSettings = false;
+		private Timer _settingsTimer;
 		//Timer intervals, so we don't send too many requests to the server
 		private void Settings_SaveSettings() {
 

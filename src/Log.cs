@@ -16,8 +16,10 @@ namespace Appointment
 
             StackTrace st = new StackTrace();
             // Frame 1 is the caller of Write, so each line is tagged with the calling class and
-            // method.
+            // method; for Write(Exception) that is frame 2.
             StackFrame sf = st.GetFrame(1);
+            if (sf.GetMethod().ReflectedType == typeof(Log))
+                sf = st.GetFrame(2);
 
             s = string.Empty
               + DateTime.UtcNow.ToString()

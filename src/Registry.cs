@@ -29,8 +29,8 @@ namespace Appointment
             try
             {
                 RegistryKey key = _baseKey.CreateSubKey("SMSAppointment");
-                // Throws when the value is absent; the catch turns that into a no-op.
-                key.DeleteValue(name);
+                // An absent value is a no-op, and the key is closed either way.
+                key.DeleteValue(name, false);
                 key.Close();
             }
             catch (Exception)

@@ -198,9 +198,9 @@ namespace Appointment
         if (_lastDeletedEntryID != null && _lastDeletedEntryID != "")
         {
             Log.Write("delete appointment " + _lastDeletedEntryID);
-            // The saved ID is not cleared, so a later remove with no move in between deletes the
-            // same ID again.
             Server.DeleteAppointments(_lastDeletedEntryID);
+            // Cleared once used, so a later remove with no move in between deletes nothing.
+            _lastDeletedEntryID = "";
         }
 
         Log.Write("ProcessItemRemove end");

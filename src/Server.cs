@@ -230,7 +230,7 @@ namespace Appointment
 
                 if (results.Length > 0 && results[0].Contains("S:1"))
                     ret = "";
-                else if (results.Length >= 2 || results[0].Contains("S:0"))
+                else if (results.Length >= 2 && results[0].Contains("S:0"))
                     ret = results[1];
                 else if (results.Length < 2)
                 {
@@ -294,11 +294,11 @@ namespace Appointment
                 results = result.Split('\n');
                 //STATUS\nMESSAGE
 
-                if (results.Length >= 2 || results[0].Contains("S:0"))
+                if (results.Length >= 2 && results[0].Contains("S:0"))
                 {
                     ret = results[1];
                 }
-                else if (results.Length == 0)
+                else if (results.Length == 0 || results[0].Contains("S:0"))
                 {
                     ret = Appointment.Properties.Resources.UnknownProblem;
                 }

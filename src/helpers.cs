@@ -34,16 +34,16 @@ namespace Appointment
             {
                 return false;
             }
-            _country = c;
             // Everything except digits and dots is stripped, so "+49 (0)171 1234567" becomes
             // "4901711234567". A leading '+' or "00" is not kept, and a dot stays in the result.
             string rxtext = System.Text.RegularExpressions.Regex.Replace(number, "[^.0-9]", ""); 
-            // This overload sets _country before this check. A false return here leaves the new
-            // country with the old _number.
+            if (rxtext.StartsWith("00"))
+                rxtext = rxtext.Substring(2);
             if (rxtext.Length < 6)
             {
                 return false; //to short
             }
+            _country = c;
             // The prefix test runs before the length tests. A short number that already starts
             // with the code is kept as it is, and the code is not added twice.
             if (rxtext.StartsWith(c._code))
@@ -78,6 +78,8 @@ namespace Appointment
         public bool FromString(string number, bool addCountryCodeIfNecessary)
         {
             string rxtext = System.Text.RegularExpressions.Regex.Replace(number, "[^.0-9]", "");
+            if (rxtext.StartsWith("00"))
+                rxtext = rxtext.Substring(2);
             if (rxtext.Length < 6)
             {
                 return false; //to short

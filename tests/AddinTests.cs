@@ -49,7 +49,7 @@ namespace Appointment.Tests
             Outlook.MAPIFolder calendar = outlook.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar);
             Outlook.MAPIFolder second = new Outlook.MAPIFolder(outlook.Session, "Second calendar", Outlook.OlItemType.olAppointmentItem);
             calendar.Folders.Add(second);
-            Start(outlook);
+            AddinModule module = Start(outlook);
 
             foreach (Outlook.MAPIFolder folder in new[] { calendar, second })
             {
@@ -65,6 +65,16 @@ namespace Appointment.Tests
                 item.Delete();
                 Assert.Null(Service.Reminder(username, item.EntryID));
             }
+
+            // A moved appointment's EntryID is used by one remove only; a later remove with no move deletes nothing.
+            Outlook.AppointmentItem moved = new Outlook.AppointmentItem(calendar);
+            moved.Save();
+            SEOutlookItemsEventsClass events = new SEOutlookItemsEventsClass(module);
+            events.ProcessBeforeItemMove(moved, second, null);
+            events.ProcessItemRemove();
+            Server.UpdateAppointment(moved, "491711234567;", 24, "Dentist");
+            events.ProcessItemRemove();
+            Assert.NotNull(Service.Reminder(username, moved.EntryID));
         }
 
         [Fact]

@@ -48,6 +48,7 @@ namespace Appointment.Tests
             Assert.Equal(3, numbers.Items.Count);
             Assert.True(Field<bool>(numbers.Items[0], "_bold"));
             Assert.Equal("Bob Smith", Field<string>(numbers.Items[0], "_name"));
+            Assert.Equal(3, Field<ComboBox>(new AddEditAppointmentForm(null, false, ref appointment), "_numberComboBox").Items.Count);
 
             Assert.Equal(new[] { Resources.NoPhoneNumber }, Dialogs(() => Call(form, "_okButton_Click", null, EventArgs.Empty)));
             Assert.False(form.ClosedWithButtons);

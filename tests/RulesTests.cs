@@ -30,6 +30,7 @@ namespace Appointment.Tests
             Assert.Equal("491234567", Parse("123 4567", germany));
             Assert.Equal("491711234567", Parse("+49 171 1234567", germany));
             Assert.Equal("491711234567", Parse("0171 1234567", germany));
+            Assert.Equal("491711234567", Parse("0049 171 1234567", germany));
             Assert.Equal("12125551234", Parse("(212) 555-1234", us));
             Assert.Null(Parse("12345", germany));
         }
@@ -40,6 +41,7 @@ namespace Appointment.Tests
             SignIn();
             Assert.Equal("491234567 - Germany (49)", Parse("1234567", true));
             Assert.Equal("491711234567 - Germany (49)", Parse("0171 1234567", false));
+            Assert.Equal("491711234567 - Germany (49)", Parse("0049 171 1234567", false));
             Assert.Equal("18761234567 - Jamaica (1876)", Parse("1876 123 4567", false));
             Assert.Equal("441234567890 - United Kingdom (44)", Parse("44 1234 567890", true));
             Assert.Null(Parse("999 1234 5678", false));

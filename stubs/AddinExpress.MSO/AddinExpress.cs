@@ -14,7 +14,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 namespace AddinExpress.MSO
 {
     public enum ADXOfficeHostApp { ohaOutlook }
-    public enum ADXRibbons { msrOutlookMailRead, msrOutlookExplorer }
+    public enum ADXRibbons { msrOutlookExplorer, msrOutlookAppointment }
     public enum ADXRibbonXControlSize { Regular, Large }
     [Flags]
     public enum ADXOlInspectorItemTypes { olAppointmentItem = 1, olMeetingItem = 2 }

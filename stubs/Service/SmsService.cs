@@ -178,7 +178,7 @@ namespace SmsServiceStandIn
                 Password = f["p"], Email = f["e"], Phone = f["t"], Country = f["c"],
                 DateFormat = f["df"], TimeFormat = f["tf"], EndDate = DateTime.Today.AddDays(TrialDays),
             };
-            return "S:1";
+            return "S:1\nM:Account created";
         }
 
         private Account SignIn(NameValueCollection f)
