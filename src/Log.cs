@@ -26,8 +26,8 @@ namespace Appointment
               + " [" + sf.GetMethod().ReflectedType.Name + "::"
               + sf.GetMethod().Name + "] - " + s + "\r\n";
 
-            String myDocPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-            String path = myDocPath + "/SMSAppointment_log.txt";
+            String desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            String path = desktopPath + "/SMSAppointment_log.txt";
             File.AppendAllText(path, s);
         }
         /// <summary>
