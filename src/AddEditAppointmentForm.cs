@@ -38,24 +38,24 @@ namespace Appointment
 				// SetValues and the reverse mapping there. For example, index 3 (the fourth item)
 				// gives 24 hours. With nothing selected the index is -1, so the delay stays 0.
 				int index = _delayComboBox.SelectedIndex;
-				int itemCount = 0;
+				int delay = 0;
 				if (index == 0)
-					itemCount = 1;
+					delay = 1;
 				if (index == 1)
-					itemCount = 2;
+					delay = 2;
 				if (index == 2)
-					itemCount = 8;
+					delay = 8;
 				if (index == 3)
-					itemCount = 24;
+					delay = 24;
 				if (index == 4)
-					itemCount = 48;
+					delay = 48;
 				if (index == 5)
-					itemCount = 72;
+					delay = 72;
 				if (index == 6)
-					itemCount = 168;
+					delay = 168;
 				if (index == 7)
-					itemCount = 336;
-				data._delay = itemCount;
+					delay = 336;
+				data._delay = delay;
 
 				data._numbers.Clear();
 
@@ -67,7 +67,7 @@ namespace Appointment
 					Log.Write("phone number: " + number.ToString());
 				}
 				data._message = _messageTextBox.Text;
-				Log.Write("delay: " + itemCount.ToString());
+				Log.Write("delay: " + delay.ToString());
 				Log.Write("message: " + data._message);
 				Log.Write("get Data end");
 				return (data);
@@ -83,10 +83,9 @@ namespace Appointment
 			Log.Write("AddEditAppointmentForm start");
 			// The subject and attendee strings are read before InitializeComponent, because
 			// SetText and SetValues use them. Any of them may be null.
-			Outlook._AppointmentItem anItem = (Outlook._AppointmentItem)item;
-			_subject = anItem.Subject;
-			_required = anItem.RequiredAttendees;
-			_optional = anItem.OptionalAttendees;
+			_subject = item.Subject;
+			_required = item.RequiredAttendees;
+			_optional = item.OptionalAttendees;
 			
 			_data = data;
             _toSend = toSend;
