@@ -67,8 +67,8 @@ namespace Appointment
                 Log.Write("Ok");
 
                 PhoneNumber phoneNumber = new PhoneNumber();
-                bool result2 = phoneNumber.FromString(_phoneTextbox.Text, _countryCombo.SelectedItem as Server.CountryCodeData);
-                if (result2 == false)
+                bool validNumber = phoneNumber.FromString(_phoneTextbox.Text, _countryCombo.SelectedItem as Server.CountryCodeData);
+                if (validNumber == false)
                 {
                     MessageBox.Show(Resources.PhoneNumberNotValid, Resources.Error);
                 }
