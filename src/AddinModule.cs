@@ -59,7 +59,7 @@ namespace Appointment {
         private ADXRibbonGroup _adxRibbonGroup;
         private ADXRibbonButton _adxRibbonButton;
 
-		private Timer _startTimerThread;
+		private Timer _startTimer;
 
 		private ADXBackstageView adxBackstageViewSettings;
 		private ADXBackstageTab adxBackstageTab1;
@@ -68,7 +68,7 @@ namespace Appointment {
 		private ADXBackstageLabelControl adxBackstageLabelSubs;
 		private ADXBackstageLabelControl adxBackstageLabelSMSUsed;
 		private ADXBackstageHyperlink adxBackstageAccountLink;
-		private ADXBackstageGroup adxBackstageDefaultDelay3;
+		private ADXBackstageGroup adxBackstageGroupDefaults;
 		private ADXBackstageEditBox adxBackstageDefaultMessage;
 		private ADXBackstageDropDown adxBackstageDateFormat;
 		private ADXBackstageDropDown adxBackstageTimeFormat;
@@ -128,7 +128,7 @@ namespace Appointment {
             this.adxBackstageGroupButtonNewVersionAvailable = new AddinExpress.MSO.ADXBackstageGroupButton(this.components);
             this.adxBackstageLabelVersion = new AddinExpress.MSO.ADXBackstageLabelControl(this.components);
             this.adxBackstageWebsiteLink = new AddinExpress.MSO.ADXBackstageHyperlink(this.components);
-            this.adxBackstageDefaultDelay3 = new AddinExpress.MSO.ADXBackstageGroup(this.components);
+            this.adxBackstageGroupDefaults = new AddinExpress.MSO.ADXBackstageGroup(this.components);
             this.adxBackstageDefaultMessage = new AddinExpress.MSO.ADXBackstageEditBox(this.components);
             this.adxBackstageLabelControl4 = new AddinExpress.MSO.ADXBackstageLabelControl(this.components);
             this.adxBackstageDefaultDelay2 = new AddinExpress.MSO.ADXBackstageDropDown(this.components);
@@ -231,7 +231,7 @@ namespace Appointment {
             this.adxBackstageTab1.Id = "adxBackstageTab_1832c6b251984dbe9e8f8a0e49f7a816";
             this.adxBackstageTab1.InsertBeforeIdMso = "ApplicationOptionsDialog";
             this.adxBackstageTab1.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
-            this.adxBackstageTab1.SecondColumn.Add(this.adxBackstageDefaultDelay3);
+            this.adxBackstageTab1.SecondColumn.Add(this.adxBackstageGroupDefaults);
             this.adxBackstageTab1.SecondColumn.Add(this.adxBackstageTaskGroup2);
             this.adxBackstageTab1.SecondColumn.Add(this.adxBackstageGroup3);
             // 
@@ -328,19 +328,19 @@ namespace Appointment {
             this.adxBackstageWebsiteLink.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.adxBackstageWebsiteLink.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
             // 
-            // adxBackstageDefaultDelay3
+            // adxBackstageGroupDefaults
             // 
-            this.adxBackstageDefaultDelay3.Id = "adxBackstageGroup_0e98cb52db4e4fa0b8959346976e3a17";
-            this.adxBackstageDefaultDelay3.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageDefaultMessage);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageLabelControl4);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageDefaultDelay2);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageLabelControl9);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageDateFormat);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageLabelControl10);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageTimeFormat);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageLabelControl11);
-            this.adxBackstageDefaultDelay3.TopItems.Add(this.adxBackstageGroupButtonAccount);
+            this.adxBackstageGroupDefaults.Id = "adxBackstageGroup_0e98cb52db4e4fa0b8959346976e3a17";
+            this.adxBackstageGroupDefaults.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageDefaultMessage);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageLabelControl4);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageDefaultDelay2);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageLabelControl9);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageDateFormat);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageLabelControl10);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageTimeFormat);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageLabelControl11);
+            this.adxBackstageGroupDefaults.TopItems.Add(this.adxBackstageGroupButtonAccount);
             // 
             // adxBackstageDefaultMessage
             // 
@@ -474,7 +474,7 @@ namespace Appointment {
 				var v = OutlookApp.Version;
 				v = v.Substring(0, 2);
 				var intver = int.Parse(v);
-				Log.Write("Version: " + v.ToString() + " sub:" + intver.ToString());
+				Log.Write("Version: " + v + " sub:" + intver.ToString());
 				if (intver >= 14) {
 					_settingsButton.Visible = false;
 				}
@@ -493,10 +493,10 @@ namespace Appointment {
 
 
 				Log.Write("Start timer thread");
-				_startTimerThread = new Timer();
-				_startTimerThread.Interval = 100;
-				_startTimerThread.Tick += t_Tick;
-				_startTimerThread.Start();
+				_startTimer = new Timer();
+				_startTimer.Interval = 100;
+				_startTimer.Tick += t_Tick;
+				_startTimer.Start();
 
 				SetSettingsText();
 				SetSettingsValues();
@@ -510,7 +510,7 @@ namespace Appointment {
 		}
 
 		private void t_Tick(object sender, EventArgs e) {
-			_startTimerThread.Stop();
+			_startTimer.Stop();
 			startupThread();
 		}
 
@@ -565,7 +565,7 @@ namespace Appointment {
 					var r = new ReminderKey();
 					var appi = (Outlook.AppointmentItem)Item;
 					r.EntryID = appi.EntryID;
-					r.OriginalReminderDate = appi.ReminderMinutesBeforeStart;
+					r.OriginalReminderMinutes = appi.ReminderMinutesBeforeStart;
 					r.ReminderSet = appi.ReminderSet;
 					_reminderKeys.Add(r);
 				}
@@ -613,7 +613,7 @@ namespace Appointment {
 
 		public class ReminderKey {
 			private string _EntryID = string.Empty;
-            private int _OrigReminderDate = 0;
+            private int _OrigReminderMinutes = 0;
             private bool _ReminderSet = false;
 
 
@@ -622,9 +622,9 @@ namespace Appointment {
 				set => _EntryID = value;
 			}
 
-			public int OriginalReminderDate {
-				get => _OrigReminderDate;
-				set => _OrigReminderDate = value;
+			public int OriginalReminderMinutes {
+				get => _OrigReminderMinutes;
+				set => _OrigReminderMinutes = value;
 			}
 
 			public bool ReminderSet {
@@ -666,8 +666,7 @@ namespace Appointment {
 			SECurrentAppointments.CleanList();
 			Log.Write("addToList");
 
-			var gg = inspector as Outlook.Inspector;
-			SECurrentAppointments.AddToList(gg);
+			SECurrentAppointments.AddToList(inspector as Outlook.Inspector);
 			Log.Write("update caption");
 			UpdateButtonCaption(SECurrentAppointments.Get(inspector as Outlook.Inspector));
 			Log.Write("adxOutlookEvents_NewInspector() end");
@@ -859,7 +858,7 @@ namespace Appointment {
 			adxBackstageImageControl1.ImageTransparentColor = Color.White;
 
 			adxBackstageGroup1.Caption = "";
-			adxBackstageDefaultDelay3.Caption = "SMS Appointment Settings";
+			adxBackstageGroupDefaults.Caption = "SMS Appointment Settings";
 
 
 			adxBackstageGroupButtonNewVersionAvailable.Caption = "New version available! Press here to download";
