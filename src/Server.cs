@@ -142,7 +142,7 @@ namespace Appointment
                 Log.Write("Total SMS:" + _totalSMS.ToString());
                 if (_usedSMS >= _totalSMS)
                     return true;
-                Log.Write("End date:" + _endSubscription.ToString());
+                Log.Write("End date:" + _endSubscription);
                 
                 int eYear = int.Parse(_endSubscription.Substring(0, 4));
                 int eMonth = int.Parse(_endSubscription.Substring(5, 2));
@@ -754,39 +754,39 @@ namespace Appointment
                 int i;
                 postString += 
                     "&rnexceptions=" + HttpUtility.UrlEncode(nexceptions.ToString());
-                string stmp = "";
+                string exceptionLines = "";
                 for (i = 0; i < nexceptions; i++)
                 {
                     Outlook.Exception ex = rp.Exceptions.Item(i + 1);
-                    bool nomaapp = ex.Deleted;
-                    string nma_odate, nma_odatel;
-                    string ma_stime, ma_ltime;
-                    nma_odate = ex.OriginalDate.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
-                    nma_odatel = ex.OriginalDate.ToString("yyyy-MM-dd HH:mm:ss");
-                    ma_stime = "";
-                    ma_ltime = "";
-                    if (!nomaapp)
+                    bool deleted = ex.Deleted;
+                    string originalDate, originalLocalDate;
+                    string startTime, localStartTime;
+                    originalDate = ex.OriginalDate.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
+                    originalLocalDate = ex.OriginalDate.ToString("yyyy-MM-dd HH:mm:ss");
+                    startTime = "";
+                    localStartTime = "";
+                    if (!deleted)
                     {
-                        Outlook.AppointmentItem ma = ex.AppointmentItem;
-                        ma_stime = ma.Start.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
-                        ma_ltime = ma.Start.ToString("yyyy-MM-dd HH:mm:ss");
-                        Marshal.ReleaseComObject(ma);
+                        Outlook.AppointmentItem exceptionItem = ex.AppointmentItem;
+                        startTime = exceptionItem.Start.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
+                        localStartTime = exceptionItem.Start.ToString("yyyy-MM-dd HH:mm:ss");
+                        Marshal.ReleaseComObject(exceptionItem);
                     }
-                    stmp += nomaapp.ToString();
-                    stmp += "\n";
-                    stmp += nma_odate.ToString();
-                    stmp += "\n";
-                    stmp += nma_odatel.ToString();
-                    stmp += "\n";
-                    stmp += ma_stime.ToString();
-                    stmp += "\n";
-                    stmp += ma_ltime.ToString();
-                    stmp += "\n";
+                    exceptionLines += deleted.ToString();
+                    exceptionLines += "\n";
+                    exceptionLines += originalDate;
+                    exceptionLines += "\n";
+                    exceptionLines += originalLocalDate;
+                    exceptionLines += "\n";
+                    exceptionLines += startTime;
+                    exceptionLines += "\n";
+                    exceptionLines += localStartTime;
+                    exceptionLines += "\n";
 
                     Marshal.ReleaseComObject(ex);
                 }
                 postString += 
-                    "&rexceptions=" + HttpUtility.UrlEncode(stmp);
+                    "&rexceptions=" + HttpUtility.UrlEncode(exceptionLines);
 
                 Marshal.ReleaseComObject(rp);
                 
@@ -805,7 +805,7 @@ namespace Appointment
 
                 StreamReader loResponseStream = new StreamReader(webResponse.GetResponseStream(), enc);
 
-                string Response = loResponseStream.ReadToEnd();
+                loResponseStream.ReadToEnd();
 
                 webResponse.Close();
                 loResponseStream.Close();
@@ -876,39 +876,39 @@ namespace Appointment
                 int i;
                 postString += 
                     "&rnexceptions=" + HttpUtility.UrlEncode(nexceptions.ToString());
-                string stmp = "";
+                string exceptionLines = "";
                 for (i = 0; i < nexceptions; i++)
                 {
                     Outlook.Exception ex = rp.Exceptions.Item(i + 1);
-                    bool nomaapp = ex.Deleted;
-                    string nma_odate, nma_odatel;
-                    string ma_stime, ma_ltime;
-                    nma_odate = ex.OriginalDate.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
-                    nma_odatel = ex.OriginalDate.ToString("yyyy-MM-dd HH:mm:ss");
-                    ma_stime = "";
-                    ma_ltime = "";
-                    if (!nomaapp)
+                    bool deleted = ex.Deleted;
+                    string originalDate, originalLocalDate;
+                    string startTime, localStartTime;
+                    originalDate = ex.OriginalDate.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
+                    originalLocalDate = ex.OriginalDate.ToString("yyyy-MM-dd HH:mm:ss");
+                    startTime = "";
+                    localStartTime = "";
+                    if (!deleted)
                     {
-                        Outlook.AppointmentItem ma = ex.AppointmentItem;
-                        ma_stime = ma.Start.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
-                        ma_ltime = ma.Start.ToString("yyyy-MM-dd HH:mm:ss");
-                        Marshal.ReleaseComObject(ma);
+                        Outlook.AppointmentItem exceptionItem = ex.AppointmentItem;
+                        startTime = exceptionItem.Start.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
+                        localStartTime = exceptionItem.Start.ToString("yyyy-MM-dd HH:mm:ss");
+                        Marshal.ReleaseComObject(exceptionItem);
                     }
-                    stmp += nomaapp.ToString();
-                    stmp += "\n";
-                    stmp += nma_odate.ToString();
-                    stmp += "\n";
-                    stmp += nma_odatel.ToString();
-                    stmp += "\n";
-                    stmp += ma_stime.ToString();
-                    stmp += "\n";
-                    stmp += ma_ltime.ToString();
-                    stmp += "\n";
+                    exceptionLines += deleted.ToString();
+                    exceptionLines += "\n";
+                    exceptionLines += originalDate;
+                    exceptionLines += "\n";
+                    exceptionLines += originalLocalDate;
+                    exceptionLines += "\n";
+                    exceptionLines += startTime;
+                    exceptionLines += "\n";
+                    exceptionLines += localStartTime;
+                    exceptionLines += "\n";
 
                     Marshal.ReleaseComObject(ex);
                 }
                 postString += 
-                    "&rexceptions=" + HttpUtility.UrlEncode(stmp);
+                    "&rexceptions=" + HttpUtility.UrlEncode(exceptionLines);
 
                 Marshal.ReleaseComObject(rp);
 
@@ -927,7 +927,7 @@ namespace Appointment
 
                 StreamReader loResponseStream = new StreamReader(webResponse.GetResponseStream(), enc);
 
-                string Response = loResponseStream.ReadToEnd();
+                loResponseStream.ReadToEnd();
 
                 webResponse.Close();
                 loResponseStream.Close();
@@ -1026,7 +1026,7 @@ namespace Appointment
 
                 StreamReader loResponseStream = new StreamReader(webResponse.GetResponseStream(), enc);
 
-                string Response = loResponseStream.ReadToEnd();
+                loResponseStream.ReadToEnd();
 
                 webResponse.Close();
                 loResponseStream.Close();
@@ -1103,7 +1103,7 @@ namespace Appointment
 
                 StreamReader loResponseStream = new StreamReader(webResponse.GetResponseStream(), enc);
 
-                string Response = loResponseStream.ReadToEnd();
+                loResponseStream.ReadToEnd();
 
                 webResponse.Close();
                 loResponseStream.Close();
